@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PathologicalGames;
-using PriraDor;
+using TCore;
 public class Brick_Item_Controller : MonoBehaviour {
 
 	public TypeBrickCoin typeBrickCoin; 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using PathologicalGames;
-using PriraDor;
 /// <summary>
 /// Moves left at a fixed speed and returns to the pool when it touches a deleteBullet layer or when
 /// its timer runs out.

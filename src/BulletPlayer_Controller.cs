@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PathologicalGames;
 using Prime31;
-using PriraDor;
 
 
 public class BulletPlayer_Controller : MonoBehaviour {

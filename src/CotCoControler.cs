@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using PriraDor;
 public class CotCoControler : MonoBehaviour {
 	private bool startMove;
 	private bool triggerGround;

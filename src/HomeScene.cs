@@ -27,6 +27,7 @@ public class HomeScene : MonoBehaviour
 	void Start()
 	{
 		TCore.SoundManager.PlayHomeBG();
+		StartCoroutine(LoadInfoFromServer());
 		
 		// Clears power-ups from the last run so that a new game starts without them.
 		GameContex.isSupperMario = false;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Holoville.HOTween;
 
 public class Item_Coin_Controller : MonoBehaviour
 {

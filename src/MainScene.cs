@@ -96,8 +96,8 @@ public class MainScene : MonoBehaviour
 		numScoreStartLV = GameContex.numScore;
 		// Undoes a pause that may have set timeScale to 0 before the scene reloaded.
 		Time.timeScale = 1;
-		// Input and the countdown stay blocked until something else clears isStopClick.
-		isStopClick = true;
+		// A level starts in play: input and the countdown run from its first frame.
+		isStopClick = false;
 		ChangeScore ();
 		ChangeCoin ();
 		StartCoroutine (EncryptManager.getInstance().decode ("MRs2BwwmJho6DA=="));

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Prime31;
 using TCore;
-using UnityEngine.UI;
 using PathologicalGames;
 
 public class PlayerController : MonoBehaviour
@@ -1100,7 +1099,7 @@ public class PlayerController : MonoBehaviour
         {
             yield return new WaitForSeconds(0.008f);
             transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x, transformGamObjCache.localPosition.y - posAdd, 0);
-            if (transformGamObjCache.localPosition.y >= posAddMax)
+            if (transformGamObjCache.localPosition.y <= posAddMax)
             {
                 break;
             }

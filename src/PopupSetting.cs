@@ -1,6 +1,4 @@
 using UnityEngine;
-using STDGame;
-using SimpleJSON;
 using TCore;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using STDGame;
 using TCore;
 
 /// <summary>
