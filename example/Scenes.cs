@@ -250,7 +250,7 @@ public static class Scenes
             Box<BoxCollider2D>(pipe, 0.6f, 1, true, 0);
             var mat = pipe.AddComponent<MatCongController>();
             mat.typeMatCong = type;
-            mat.numLevelNext = number + 1;
+            mat.numLevelNext = number + 2;
         }
 
         Box<BoxCollider2D>(Make("flagPole", level, 30, 2), 0.2f, 4, true, 0, Decode("MRwjKgQ="));

@@ -161,6 +161,16 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed).OfType<T>().ToArray();
         }
 
+        public T GetComponentInChildren<T>()
+        {
+            T found = GetComponent<T>();
+            foreach (Transform child in transform.children)
+            {
+                if (found == null && child.gameObject.activeInHierarchy) found = child.gameObject.GetComponentInChildren<T>();
+            }
+            return found;
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T();
