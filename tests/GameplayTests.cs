@@ -11,6 +11,11 @@ public class GameplayTests : GameTest
         return Engine.SceneObjects().Count(go => go.name == Decode(encodedName) && go.activeInHierarchy);
     }
 
+    static bool[] Started()
+    {
+        return new[] { "enemy_Enemy1", "enemy_Enemy2", "enemy_Enemy3", "enemy_Enemy4" }.Select(name => Get<BoxCollider2D>(name).enabled).ToArray();
+    }
+
     void Jump() { Run("frames 5", "hold btn_PlayerJump 1", "frames 90"); }
 
     [Fact]
@@ -91,6 +96,10 @@ public class GameplayTests : GameTest
         Run("frames 30");
         Assert.True(walker.transform.position.x < 10);
         Assert.Equal(12, shell.transform.position.x);
+        Assert.Equal(new[] { true, false, false, false }, Started());
+        Main.cameraObj.localPosition = new Vector3(11, 0, -10);
+        Run("frames 1");
+        Assert.Equal(new[] { true, true, true, true }, Started());
         Place(Player, walker.transform.position.x - 0.2f, 1.3f);
         Run("frames 40");
         Assert.True(walker.enemyDie);
