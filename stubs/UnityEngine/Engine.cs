@@ -180,18 +180,13 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour script in Running())
-            {
-                if (script.started) continue;
-                script.started = true;
-                Send(script, "Start");
-            }
+            foreach (MonoBehaviour script in Running()) Begin(script);
             if (Time.timeScale > 0)
             {
-                foreach (MonoBehaviour script in Running()) Send(script, "FixedUpdate");
+                foreach (MonoBehaviour script in Running()) Begin(script, "FixedUpdate");
             }
             Physics2D.SendTriggers();
-            foreach (MonoBehaviour script in Running()) Send(script, "Update");
+            foreach (MonoBehaviour script in Running()) Begin(script, "Update");
             foreach (Coroutine c in coroutines.ToArray())
             {
                 if (c.done) continue;
@@ -209,6 +204,17 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(name);
             }
+        }
+
+        /// <summary>Start before a script's first FixedUpdate or Update, even when it woke during the frame.</summary>
+        static void Begin(MonoBehaviour script, string message = null)
+        {
+            if (!script.started)
+            {
+                script.started = true;
+                Send(script, "Start");
+            }
+            if (message != null) Send(script, message);
         }
 
         static void DestroyNow(Object o)
