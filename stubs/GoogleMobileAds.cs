@@ -2,7 +2,6 @@
 // loaded at once; Show on a loaded ad opens it and closes it at once, as if the viewer closed it,
 // after which it must be loaded again.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -28,12 +27,11 @@ namespace GoogleMobileAds.Api
     public class AdRequest
     {
         public const string TestDeviceSimulator = "SIMULATOR";
-        public readonly List<string> TestDevices = new List<string>();
 
         public class Builder
         {
             readonly AdRequest request = new AdRequest();
-            public Builder AddTestDevice(string id) { request.TestDevices.Add(id); return this; }
+            public Builder AddTestDevice(string id) { return this; }
             public Builder AddKeyword(string keyword) { return this; }
             public Builder SetGender(Gender gender) { return this; }
             public Builder SetBirthday(DateTime birthday) { return this; }

@@ -52,7 +52,7 @@ public class GameplayTests : GameTest
         Level();
         Place(Player, 4, 0.49f);
         Run("hold btn_PlayerJump 1", "frames 28");
-        var mushroom = Main.Ins_Obj_Parent.GetComponentInChildren<Item_Nam_Controller>();
+        var mushroom = UnityEngine.Object.FindObjectOfType<Item_Nam_Controller>();
         float x = mushroom.transform.position.x;
         Place(Player, 0, 0.49f);
         Run("frames 30");
@@ -64,7 +64,7 @@ public class GameplayTests : GameTest
 
         Place(Player, 5, 0.49f);
         Jump();
-        var flower = Main.Ins_Obj_Parent.GetComponentInChildren<Item_Controller>();
+        var flower = UnityEngine.Object.FindObjectOfType<Item_Controller>();
         Place(Player, flower.transform.position.x, flower.transform.position.y);
         Run("frames 2");
         Assert.True(GameContex.isShooting);
@@ -72,7 +72,7 @@ public class GameplayTests : GameTest
 
         Place(Player, 6, 0.49f);
         Run("frames 5", "hold btn_PlayerJump 1", "frames 28");
-        var star = Main.Ins_Obj_Parent.GetComponentInChildren<Item_Sao_Controller>();
+        var star = UnityEngine.Object.FindObjectOfType<Item_Sao_Controller>();
         float y = star.transform.position.y;
         Place(Player, 0, 0.49f);
         Run("frames 20");

@@ -64,16 +64,16 @@ public class RuleTests : GameTest
         Assert.Equal((1, 200), (GameContex.numCoin, GameContex.numScore));
         var flower = Named("brick_brick_hoa").GetComponent<Brick_Item_Controller>();
         flower.TriggerHead();
-        Assert.NotNull(Main.Ins_Obj_Parent.GetComponentInChildren<Item_Controller>());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Item_Controller>());
         Named("brick_brick_sao").GetComponent<Brick_Item_Controller>().TriggerHead();
-        Assert.NotNull(Main.Ins_Obj_Parent.GetComponentInChildren<Item_Sao_Controller>());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Item_Sao_Controller>());
         GameContex.isSupperMario = false;
         Run("frames 30");
         flower.TriggerHead();
-        Assert.Null(Main.Ins_Obj_Parent.GetComponentInChildren<Item_Nam_Controller>());
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Item_Nam_Controller>());
 
         Level();
         Named("brick_brick_hoa").GetComponent<Brick_Item_Controller>().TriggerHead();
-        Assert.NotNull(Main.Ins_Obj_Parent.GetComponentInChildren<Item_Nam_Controller>());
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<Item_Nam_Controller>());
     }
 }

@@ -91,7 +91,6 @@ namespace UnityEngine
     {
         public static void Log(object message)
         {
-            Engine.Log.Add("" + message);
             Console.WriteLine("" + message);
         }
 

@@ -22,7 +22,6 @@ namespace UnityEngine
         internal static string pendingScene;
         public static long frameCount;
         public static string SceneName { get; private set; }
-        public static readonly List<string> Log = new List<string>();
 
         public static void AddScene(string name, Action build) { scenes[name] = build; }
 
@@ -35,7 +34,6 @@ namespace UnityEngine
             destroyQueue.Clear();
             keys.Clear();
             keysBefore.Clear();
-            Log.Clear();
             pendingScene = null;
             SceneName = null;
             frameCount = 0;
@@ -158,7 +156,6 @@ namespace UnityEngine
         {
             if (frameCount < c.readyFrame) return false;
             if (c.waiting is WaitForSeconds) return Time.timeScale > 0 && Time.time >= c.readyTime;
-            if (c.waiting is IEnumerator inner) return !coroutines.Any(o => o.routine == inner && !o.done);
             return true;
         }
 

@@ -161,16 +161,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed).OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
-            {
-                if (found == null && child.gameObject.activeInHierarchy) found = child.gameObject.GetComponentInChildren<T>();
-            }
-            return found;
-        }
-
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T();
@@ -282,7 +272,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public void Rotate(float x, float y, float z) { localEulerAngles += new Vector3(x, y, z); }
         public void Translate(Vector3 translation) { local += translation; }
