@@ -225,7 +225,7 @@ namespace UnityEngine
             }
             var go = (GameObject)o;
             foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-            foreach (Coroutine c in coroutines) { if (ReferenceEquals(c.owner.gameObject, go)) c.done = true; }
+            StopCoroutinesBelow(go);
             go.destroyed = true;
             foreach (Component c in go.components) c.destroyed = true;
             go.transform.SetParentLocal(null);
