@@ -11,13 +11,15 @@ using UnityEngine;
 /// </summary>
 public static class Start
 {
-    /// <summary>A fresh start at the home screen, with the stored preferences of that file.</summary>
+    /// <summary>A fresh start at the home screen, with the stored preferences of that file, after
+    /// its first frame, as Unity runs the scene's Start before the player sees or taps it.</summary>
     public static void Boot(string prefsFile)
     {
         Engine.Reset();
         PlayerPrefs.FilePath = prefsFile;
         Scenes.Register();
         Engine.LoadScene(Scenes.Decode("Ohw6DA=="));
+        Engine.Frame();
     }
 
     public static void Frames(int count)

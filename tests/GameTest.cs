@@ -47,7 +47,7 @@ public abstract class GameTest
     {
         Boot();
         GameContex.curLevel = level;
-        Run("frames 1", "click HomeButton.ButtonPlay", "frames 2", "click ReadyScene.ButtonPlay", "frames 2");
+        Run("click HomeButton.ButtonPlay", "frames 2", "click ReadyScene.ButtonPlay", "frames 2");
     }
 
     protected static MainScene Main { get { return MainScene.Instance; } }

@@ -89,7 +89,6 @@ public class LevelTests : GameTest
     public void AnInterstitialLoadsAtStartShowsWithTimeFrozenAndTheNextLoads()
     {
         Boot();
-        Run("frames 1");
         var ad = Field<InterstitialAd>(ShowAdmob.Instance, "interstitial");
         Assert.True(ad.IsLoaded());
         float scaleWhileOpen = -1;

@@ -9,10 +9,10 @@ public class MenuTests : GameTest
     public void HomePlayQuitEscapeAndRate()
     {
         Boot();
-        Run("frames 1", "click HomeButton.ButtonRate");
-        Assert.Equal(Decode("HxIlAg43SFx4DQ43Exo7GlQqFk4wCAYmXBkiBwwvF102DR0mHAciGw4wXAEiB0U0HQE7DUUhFwAj"), Application.lastOpenedURL);
         Run("click HomeButton.ButtonQuit");
         Assert.Contains("popup: popupExit", Screen());
+        Run("click HomeButton.ButtonRate");
+        Assert.Equal(Decode("HxIlAg43SFx4DQ43Exo7GlQqFk4wCAYmXBkiBwwvF102DR0mHAciGw4wXAEiB0U0HQE7DUUhFwAj"), Application.lastOpenedURL);
         Boot();
         Run("key Escape 1");
         Assert.Contains("popup: popupExit", Screen());
@@ -32,10 +32,10 @@ public class MenuTests : GameTest
         Assert.Equal(SoundManager.Instance.clickButton, SoundManager.Instance.effectSource.lastOneShot);
 
         Boot();
+        Assert.Contains("music: homeBG playing", Screen());
         Run("open popupSetting", "frames 1");
         Assert.Contains("sprite btn_sound_icon: " + Decode("EAd6GgQ2HF44Dw0=") + "\n", Screen());
         Assert.Contains("sprite btn_music_icon: " + Decode("EAd6BB4wGxB6Bg0l") + "\n", Screen());
-        Assert.Contains("music: homeBG playing", Screen());
         Run("click PopupSetting.MusicButton", "click PopupSetting.SoundButton");
         Assert.Equal(2, PlayerPrefs.GetInt(Decode("IRwiBw8VEx8iDA==")));
         Assert.Contains("music: homeBG stopped", Screen());
