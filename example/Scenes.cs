@@ -203,7 +203,8 @@ public static class Scenes
         var bricks = Make("bricks", level);
         foreach (TypeBrickCoin type in Enum.GetValues(typeof(TypeBrickCoin)))
         {
-            var go = Make("brick_" + type, bricks, 2 + (int)type, 2.05f);
+            // The flower brick sits lower, its top within a jump, so that the flower on it can be taken.
+            var go = Make("brick_" + type, bricks, 2 + (int)type, type == TypeBrickCoin.brick_hoa ? 1.3f : 2.05f);
             Box<BoxCollider2D>(go, 0.5f, 0.5f, false, Brick, Decode("MAE+CgA="));
             go.AddComponent<tk2dSprite>();
             var brick = go.AddComponent<Brick_Item_Controller>();

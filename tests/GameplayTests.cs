@@ -64,9 +64,8 @@ public class GameplayTests : GameTest
 
         Place(Player, 5, 0.49f);
         Jump();
-        var flower = UnityEngine.Object.FindObjectOfType<Item_Controller>();
-        Place(Player, flower.transform.position.x, flower.transform.position.y);
-        Run("frames 2");
+        Place(Player, 4.52f, 0.49f);
+        Run("press btn_PlayerJump", "frames 35", "press btn_PlayerRight", "frames 30", "release btn_PlayerRight", "release btn_PlayerJump", "frames 40");
         Assert.True(GameContex.isShooting);
         Assert.True(Main.btn_PlayerShoot.gameObject.activeSelf);
 
