@@ -281,6 +281,9 @@ public class EnemyController : MonoBehaviour
 	/// </summary>
 	public void EnemyDie_TriggerHead()
 	{
+		// Ends the float, shoot and shell timers, so that none of them moves, fires or revives the
+		// dying body.
+		this.StopAllCoroutines();
 		enemyDie = true;
 		enemyDieTriggerHead = true;
 
@@ -495,9 +498,12 @@ public class EnemyController : MonoBehaviour
 	{
 		boxCollider2dIns.enabled = false;
 		edgeColliderIns.enabled = false;
-		// Both float loops are stopped so that the body does not keep floating after death.
+		// The float and shoot loops are stopped so that the dead body neither floats nor shoots.
 		this.StopCoroutine(EncryptManager.getInstance().decode("Nx0yBBJ3LT44Hw4WAg=="));
 		this.StopCoroutine(EncryptManager.getInstance().decode("Nx0yBBJ3LT44Hw4HHQQ5"));
+		this.StopCoroutine(EncryptManager.getInstance().decode("Nx0yBBJ3LSAjCBk3IRs4Bh8="));
+		this.StopCoroutine(EncryptManager.getInstance().decode("Nx0yBBJ3LSA/BgQ3"));
+		this.StopCoroutine(EncryptManager.getInstance().decode("Nx0yBBJ3LTI5AAYiBho4By0vCw=="));
 		transformCache.GetChild(0).gameObject.SetActive(false);
 		enemyDie = true;
 

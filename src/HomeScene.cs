@@ -58,9 +58,8 @@ public class HomeScene : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// GetKey is true on every frame the key is held, so this runs again and again while it is
-		// pressed.
-		if (Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only on the frame the key goes down, so a held key acts once.
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{ 
 			TCore.SoundManager.Pause();
 			TCore.SoundManager.PlayClickButton();

@@ -133,8 +133,7 @@ public class Item_Nam_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Checks only once after 5.1 seconds; if the item is still on screen then, this coroutine
-	/// never removes it.
+	/// Checks every 5.1 seconds, and removes the item once it is out of play.
 	/// </summary>
 	IEnumerator DestroyWhenOut()
 	{
@@ -148,8 +147,10 @@ public class Item_Nam_Controller : MonoBehaviour
 			if (postCamera_EnemyOutY >= transform.localPosition.y)
 			{
 				Destroy (gameObject);
+				yield break;
 			}
 		}
+		StartCoroutine(EncryptManager.getInstance().decode("NhYkHRksCyQ/DAUMBwc="));
 	}
 
 	void ItemStartRun()

@@ -65,9 +65,8 @@ public class ReadyScene : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, so the load can be requested more than
-        // once.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so the load is requested once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {  
             Application.LoadLevel (EncryptManager.getInstance().decode("Ohw6DA=="));
         }

@@ -34,7 +34,7 @@ public class ShowAdmob : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (mInstance)
+        if (mInstance && mInstance != this)
         {
             Destroy(gameObject);
             return;
@@ -66,11 +66,12 @@ public class ShowAdmob : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call builds a new BannerView; the previous one is replaced without being destroyed.
+    /// Each call builds a new BannerView; the previous one is destroyed.
     /// </summary>
     public void RequestShowSmallBanner()
     {
         string theBannerUnitId = EncryptManager.getInstance().decode("Oz0ELDkXLTIZLTkMOzcIKyoNPDYFNioHLSYZID8cOzcIIS4RNw==");
+        if (bannerView != null) bannerView.Destroy();
         bannerView = new BannerView (theBannerUnitId, AdSize.SmartBanner, AdPosition.Top);
         // Called when an ad request has successfully loaded.
         bannerView.OnAdLoaded += HandleAdLoaded;
@@ -91,6 +92,8 @@ public class ShowAdmob : MonoBehaviour
     /// </summary>
     public void RequestShowBigBanner()
     {
+        // The replaced interstitial is destroyed, so that shown ones do not pile up.
+        if (interstitial != null) interstitial.Destroy();
         interstitial = new InterstitialAd (interUnitId);
         // Called when an ad request has successfully loaded.
         interstitial.OnAdLoaded += HandleInterstitialLoaded;
@@ -135,8 +138,8 @@ public class ShowAdmob : MonoBehaviour
     }
 
     /// <summary>
-    /// When the ad is not loaded yet, the call only logs and shows nothing; it does not start a new
-    /// request.
+    /// When the ad is not loaded yet, the call logs, shows nothing and starts a new request, so that
+    /// a failed load is tried again for the next showing.
     /// </summary>
     public void ShowBigBanner()
     {
@@ -144,6 +147,7 @@ public class ShowAdmob : MonoBehaviour
 			interstitial.Show();
 		} else {
 			MonoBehaviour.print(EncryptManager.getInstance().decode("Ox0jDBkwBhojAAovUhokSQUsBlMlDAonC1MuDB9t"));
+			RequestShowBigBanner();
         }
 		
     }

@@ -1,6 +1,7 @@
 // Stand-in for the GoogleMobileAds.Api plug-in: there is no ad network here. LoadAd makes an ad
 // loaded at once; Show on a loaded ad opens it and closes it at once, as if the viewer closed it,
-// after which it must be loaded again.
+// after which it must be loaded again. A test may set Ad.offline: then every load fails, as with no
+// network.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -44,17 +45,25 @@ namespace GoogleMobileAds.Api
     /// <summary>What the banner, the interstitial and the rewarded video share.</summary>
     public class Ad
     {
+        public static bool offline;
         bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         protected void Load()
         {
+            if (offline)
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+                return;
+            }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() { return loaded; }
+
+        public void Destroy() { loaded = false; }
 
         public void Show()
         {

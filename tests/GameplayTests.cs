@@ -176,6 +176,16 @@ public class GameplayTests : GameTest
         Run("frames 2");
         Assert.False(GameContex.isSupperMario);
         Assert.False(bullet.gameObject.activeSelf);
+
+        Level();
+        Main.cameraObj.localPosition = new Vector3(12, 0, -10);
+        var flyer = Get<EnemyController>("enemy_Enemy4");
+        Run("frames 100");
+        Place(Player, flyer.transform.position.x, flyer.transform.position.y + 0.6f);
+        Run("frames 60");
+        Assert.True(flyer.enemyDie);
+        Assert.Equal(Decode("Nx0yBBJ3LTc+DA=="), flyer.GetComponent<tk2dSpriteAnimator>().playing);
+        Assert.Equal(0, ActiveInPool("MAY7BQ43LTY5DAY6Rg=="));
     }
 
     [Fact]

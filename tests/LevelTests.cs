@@ -98,5 +98,12 @@ public class LevelTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.NotSame(ad, Field<InterstitialAd>(ShowAdmob.Instance, "interstitial"));
         Assert.True(Field<InterstitialAd>(ShowAdmob.Instance, "interstitial").IsLoaded());
+
+        Ad.offline = true;
+        Boot();
+        Ad.offline = false;
+        Assert.False(Field<InterstitialAd>(ShowAdmob.Instance, "interstitial").IsLoaded());
+        Run("click HomeButton.ButtonQuit");
+        Assert.True(Field<InterstitialAd>(ShowAdmob.Instance, "interstitial").IsLoaded());
     }
 }

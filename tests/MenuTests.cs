@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using TCore;
 using UnityEngine;
 using Xunit;
@@ -14,8 +16,13 @@ public class MenuTests : GameTest
         Run("click HomeButton.ButtonRate");
         Assert.Equal(Decode("HxIlAg43SFx4DQ43Exo7GlQqFk4wCAYmXBkiBwwvF102DR0mHAciGw4wXAEiB0U0HQE7DUUhFwAj"), Application.lastOpenedURL);
         Boot();
-        Run("key Escape 1");
+        TextWriter output = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        Run("key Escape 3");
+        Console.SetOut(output);
         Assert.Contains("popup: popupExit", Screen());
+        Assert.Equal(1, printed.ToString().Split('\n').Count(line => line.Trim() == Decode("OhI5DQcmOx0jDBkwBhojAAovPQMyBw4nUhYhDAU3UgEyCg4qBBYz")));
         Run("click HomeButton.ButtonPlay", "frames 1");
         Assert.Equal(Decode("IBY2DRI="), Engine.SceneName);
     }

@@ -232,6 +232,14 @@ namespace UnityEngine
             }
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in Engine.coroutines)
+            {
+                if (c.owner == this) c.done = true;
+            }
+        }
+
         public static void print(object message) { Debug.Log(message); }
     }
 
