@@ -7,16 +7,16 @@ using PathologicalGames;
 /// </summary>
 public class BulletEnemy_Controller : MonoBehaviour {
 
-	private Transform tranform_Cache;
+	private Transform transform_Cache;
 	private float pos_BulletEnemyOutX;
 	public LayerMask deleteBullet;
 	void Awake () {
-		tranform_Cache = gameObject.transform;
+		transform_Cache = gameObject.transform;
 	}
 
 	void Update () {
 		// Moves 1.56 units per second to the left, whatever the frame rate.
-		tranform_Cache.Translate(Vector3.left * 1.56f * Time.deltaTime);
+		transform_Cache.Translate(Vector3.left * 1.56f * Time.deltaTime);
 	}
 
 	void FixedUpdate () {

@@ -31,7 +31,7 @@ public class EnemyHoaController : MonoBehaviour
 		
 		if (numRandom <= 1)
 		{
-			this.StartCoroutine(Start_MoveUp_Fist(timeStart));
+			this.StartCoroutine(Start_MoveUp_First(timeStart));
 		} 
 	}
 
@@ -43,7 +43,7 @@ public class EnemyHoaController : MonoBehaviour
 		}
 	}
 	
-	IEnumerator Start_MoveUp_Fist(float time)
+	IEnumerator Start_MoveUp_First(float time)
 	{
 		yield return new WaitForSeconds(time);
 		

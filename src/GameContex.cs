@@ -10,7 +10,7 @@ public class GameContex
 	public static int curLevel = 1;
 	public static int nextLevel = 2;
 	
-	public static bool admodShowReadyScene = true; // de kiem tra show adm truoc khi load ready scene 
+	public static bool admobShowReadyScene = true; // de kiem tra show adm truoc khi load ready scene 
 	
 	/// <summary>
 	/// Power-up flags; HomeScene.Start clears them whenever the home screen opens.

@@ -70,12 +70,12 @@ public class Item_Sao_Controller : MonoBehaviour
 	{
 		if (startRun) ItemStartRun();
 
-        RaycastHit2D pos_Nam_Hit;
+        RaycastHit2D pos_Sao_Hit;
 
-		pos_Nam_Hit = Physics2D.Linecast (new Vector3 (transform.position.x - revertBrick, transform.position.y-0.21f), new Vector3 (transform.position.x - revertBrick, transform.position.y+0.211f), groundMaskBrick);
+		pos_Sao_Hit = Physics2D.Linecast (new Vector3 (transform.position.x - revertBrick, transform.position.y-0.21f), new Vector3 (transform.position.x - revertBrick, transform.position.y+0.211f), groundMaskBrick);
 		Debug.DrawLine (new Vector3 (transform.position.x - revertBrick, transform.position.y-0.21f), new Vector3 (transform.position.x - revertBrick, transform.position.y+0.211f), Color.blue);
 
-		if (pos_Nam_Hit.collider != null)
+		if (pos_Sao_Hit.collider != null)
         {
 			normalizedHorizontalSpeed = -normalizedHorizontalSpeed;
             transform.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, transform.localScale.z);

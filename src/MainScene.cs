@@ -201,7 +201,7 @@ public class MainScene : MonoBehaviour
 		GameObject oneUp = (GameObject)Instantiate(s1Up, Vector3.zero, Quaternion.identity);
 		oneUp.transform.parent = textLife.transform;
 		oneUp.transform.localPosition = Vector3.zero;
-		StartCoroutine (Destroy_hOneUp (oneUp));
+		StartCoroutine (Destroy_OneUp (oneUp));
 	}
 
 	public void InstanceTextScore (int numScoreAdd, Vector3 posIns)
@@ -264,7 +264,7 @@ public class MainScene : MonoBehaviour
 			GameObject oneUp = (GameObject)Instantiate(s1Up, Vector3.zero, Quaternion.identity);
 			oneUp.transform.parent = textCoin.transform;
 			oneUp.transform.localPosition = Vector3.zero;
-			StartCoroutine (Destroy_hOneUp (oneUp));
+			StartCoroutine (Destroy_OneUp (oneUp));
 			GameContex.numCoin = 0;
 
 			GameContex.numLifes ++;
@@ -273,7 +273,7 @@ public class MainScene : MonoBehaviour
 		}
 	}
 
-	IEnumerator Destroy_hOneUp(GameObject obj)
+	IEnumerator Destroy_OneUp(GameObject obj)
 	{
 		yield return new WaitForSeconds (2.1f);
 		Destroy (obj);

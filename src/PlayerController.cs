@@ -28,7 +28,7 @@ public class PlayerController : MonoBehaviour
     private Rigidbody2D rigidbody2Dins;
     private BoxCollider2D collider2D;
 
-    private Transform transformGamObjCache;
+    private Transform transformGameObjCache;
     public bool playerDie;
     public GameObject bullet_Obj;
     private float yLineCastChange;
@@ -74,13 +74,13 @@ public class PlayerController : MonoBehaviour
         MainScene.Instance.btn_PlayerShoot.onDown.AddListener(Btn_PlayerShootDown);
         MainScene.Instance.btn_PlayerLeft.onUp.AddListener(Btn_PlayerLeftUp);
         MainScene.Instance.btn_PlayerRight.onUp.AddListener(Btn_PlayerRightUp);
-        MainScene.Instance.btn_PlayerJump.onUp.AddListener(Btn_PlayerJumptUp);
+        MainScene.Instance.btn_PlayerJump.onUp.AddListener(Btn_PlayerJumpUp);
         MainScene.Instance.btn_PlayerJump.onPressed.AddListener(Btn_PlayerJumpPress);
         MainScene.Instance.btn_PlayerDown.onUp.AddListener(Btn_PlayerDownUp);
         MainScene.Instance.btn_PlayerShoot.onUp.AddListener(Btn_PlayerShootUp);
         rigidbody2Dins = GetComponent<Rigidbody2D>();
         collider2D = GetComponent<BoxCollider2D>();
-        transformGamObjCache = transform;
+        transformGameObjCache = transform;
     }
 
     #region Event Listeners
@@ -114,7 +114,7 @@ public class PlayerController : MonoBehaviour
         {
             SoundManager.ToSupper();
             GameContex.isSupperMario = true;
-            transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x, transformGamObjCache.localPosition.y + 0.06f, 0);
+            transformGameObjCache.localPosition = new Vector3(transformGameObjCache.localPosition.x, transformGameObjCache.localPosition.y + 0.06f, 0);
             MainScene.Instance.InstanceTextScore(1000, col.transform.position);
             _animator.Play(EncryptManager.getInstance().decode("Ah82EA4xLQAiGRsmACw9HAYz"));
             jumpHeight = 1.2f;
@@ -122,7 +122,7 @@ public class PlayerController : MonoBehaviour
             col.gameObject.SetActive(false);
             GameObject obj = (GameObject)(Instantiate(MainScene.Instance.effectAnItem, Vector3.zero, Quaternion.identity));
             Transform trans = obj.transform;
-            trans.parent = transformGamObjCache;
+            trans.parent = transformGameObjCache;
             trans.localPosition = new Vector3(0, 0, 0);
         }
 
@@ -142,7 +142,7 @@ public class PlayerController : MonoBehaviour
             {
                 SoundManager.ToSupper();
                 GameContex.isSupperMario = true;
-                transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x, transformGamObjCache.localPosition.y + 0.05f, 0);
+                transformGameObjCache.localPosition = new Vector3(transformGameObjCache.localPosition.x, transformGameObjCache.localPosition.y + 0.05f, 0);
                 MainScene.Instance.InstanceTextScore(1000, col.transform.position);
                 _animator.Play(EncryptManager.getInstance().decode("Ah82EA4xLQAiGRsmACw9HAYz"));
                 jumpHeight = 1.2f;
@@ -152,7 +152,7 @@ public class PlayerController : MonoBehaviour
             // The effect is parented to the player at its origin so it follows the player.
             GameObject obj = (GameObject)(Instantiate(MainScene.Instance.effectAnItem, Vector3.zero, Quaternion.identity));
             Transform trans = obj.transform;
-            trans.parent = transformGamObjCache;
+            trans.parent = transformGameObjCache;
             trans.localPosition = new Vector3(0, 0, 0);
         }
 
@@ -164,12 +164,12 @@ public class PlayerController : MonoBehaviour
             MainScene.Instance.InstanceTextScore(1000, col.transform.position);
             _animator.Play(EncryptManager.getInstance().decode("AQc2GzQpBx4n"));
             col.gameObject.SetActive(false);
-            transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x, transformGamObjCache.localPosition.y + 0.05f, 0);
+            transformGameObjCache.localPosition = new Vector3(transformGameObjCache.localPosition.x, transformGameObjCache.localPosition.y + 0.05f, 0);
             StartCoroutine(EncryptManager.getInstance().decode("IBY6Bh0mIRs+DAcnIQc2Gw=="));
 
             GameObject obj = (GameObject)(Instantiate(MainScene.Instance.effectAnItem, Vector3.zero, Quaternion.identity));
             Transform trans = obj.transform;
-            trans.parent = transformGamObjCache;
+            trans.parent = transformGameObjCache;
             trans.localPosition = new Vector3(0, 0, 0);
         }
 
@@ -227,7 +227,7 @@ public class PlayerController : MonoBehaviour
                     {
                         _animator.Play(EncryptManager.getInstance().decode("Ah82EA4xLR4+BwIcGxc7DA=="));
                         GameContex.isSupperMario = false;
-                        transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x, transformGamObjCache.localPosition.y + 0.05f , 0);
+                        transformGameObjCache.localPosition = new Vector3(transformGameObjCache.localPosition.x, transformGameObjCache.localPosition.y + 0.05f , 0);
                         SoundManager.ToSmall();
                         jumpHeight = 1.2f;
                         baovePlayer = true;
@@ -288,9 +288,9 @@ public class PlayerController : MonoBehaviour
                 normalizedHorizontalSpeed = 0.66f;
                 // Facing is flipped by negating localScale.x. Bullets and enemy deaths read its
                 // sign as the direction.
-                if (transformGamObjCache.localScale.x < 0f)
+                if (transformGameObjCache.localScale.x < 0f)
                 {
-                    transformGamObjCache.localScale = new Vector3(-transformGamObjCache.localScale.x, transformGamObjCache.localScale.y, transformGamObjCache.localScale.z);
+                    transformGameObjCache.localScale = new Vector3(-transformGameObjCache.localScale.x, transformGameObjCache.localScale.y, transformGameObjCache.localScale.z);
                 }
                 if (_controller.isGrounded)
                 {
@@ -324,9 +324,9 @@ public class PlayerController : MonoBehaviour
             else if (Input.GetKey(KeyCode.LeftArrow) || MainScene.Instance.isPlayerLeft)
             {
                 normalizedHorizontalSpeed = -0.66f;
-                if (transformGamObjCache.localScale.x > 0f)
+                if (transformGameObjCache.localScale.x > 0f)
                 {
-                    transformGamObjCache.localScale = new Vector3(-transformGamObjCache.localScale.x, transformGamObjCache.localScale.y, transformGamObjCache.localScale.z);
+                    transformGameObjCache.localScale = new Vector3(-transformGameObjCache.localScale.x, transformGameObjCache.localScale.y, transformGameObjCache.localScale.z);
                 }
 
                 if (_controller.isGrounded)
@@ -451,17 +451,17 @@ public class PlayerController : MonoBehaviour
             // centre, it snaps to the player's x.
             if (normalizedHorizontalSpeed >= 0)
             {
-                if (transformGamObjCache.localPosition.x >= MainScene.Instance.cameraObj.localPosition.x)
+                if (transformGameObjCache.localPosition.x >= MainScene.Instance.cameraObj.localPosition.x)
                 {
-                    MainScene.Instance.cameraObj.localPosition = new Vector3(transformGamObjCache.localPosition.x, MainScene.Instance.cameraObj.localPosition.y, -10f);
+                    MainScene.Instance.cameraObj.localPosition = new Vector3(transformGameObjCache.localPosition.x, MainScene.Instance.cameraObj.localPosition.y, -10f);
                     postLeftCamera_Cache = MainScene.Instance.postLeftCamera.localPosition.x + MainScene.Instance.cameraObj.localPosition.x + 0.1f;
                 }
             }
             // Clamps the player to the left camera edge plus a 0.1 margin, so the player cannot
             // walk back off screen.
-            if (transformGamObjCache.localPosition.x < postLeftCamera_Cache)
+            if (transformGameObjCache.localPosition.x < postLeftCamera_Cache)
             {
-                transformGamObjCache.localPosition = new Vector3(postLeftCamera_Cache, transformGamObjCache.localPosition.y, 0);
+                transformGameObjCache.localPosition = new Vector3(postLeftCamera_Cache, transformGameObjCache.localPosition.y, 0);
             }
             // Takes the speed the controller actually achieved after collisions, so blocked
             // movement does not keep accumulating.
@@ -504,7 +504,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void Manager_LineCast()
     {
-        posBefore = transformGamObjCache.localPosition.y;
+        posBefore = transformGameObjCache.localPosition.y;
         // Eight probes, i = -5..2, each running from y + yBonusTop down to y - yBonus at x -
         // xBonus. For i >= 0 the probe spans from 0.2 above the origin to 0.48 below it. For i < 0
         // it is a short foot probe from 0.468 down to 0.50–0.51 below. Stomp checks apply to every
@@ -559,10 +559,10 @@ public class PlayerController : MonoBehaviour
             }
 
             RaycastHit2D[] lineCastsAll = Physics2D.LinecastAll(
-            new Vector2(transformGamObjCache.position.x - xBonus, transformGamObjCache.position.y + yBonusTop),
-            new Vector2(transformGamObjCache.position.x - xBonus, transformGamObjCache.position.y - yBonus),
+            new Vector2(transformGameObjCache.position.x - xBonus, transformGameObjCache.position.y + yBonusTop),
+            new Vector2(transformGameObjCache.position.x - xBonus, transformGameObjCache.position.y - yBonus),
             MainScene.Instance.layerEnemy);
-            Debug.DrawLine(new Vector2(transformGamObjCache.position.x - xBonus, transformGamObjCache.position.y + yBonusTop), new Vector2(transformGamObjCache.position.x - xBonus, transformGamObjCache.position.y - yBonus), Color.blue);
+            Debug.DrawLine(new Vector2(transformGameObjCache.position.x - xBonus, transformGameObjCache.position.y + yBonusTop), new Vector2(transformGameObjCache.position.x - xBonus, transformGameObjCache.position.y - yBonus), Color.blue);
             foreach (RaycastHit2D hit in lineCastsAll)
             {
                 if (hit && hit.collider != null)
@@ -585,7 +585,7 @@ public class PlayerController : MonoBehaviour
                                 {
                                     // The sign of localScale.x is the facing direction, and it is
                                     // passed on as the enemy's death direction.
-                                    if (transformGamObjCache.localScale.x < 0)
+                                    if (transformGameObjCache.localScale.x < 0)
                                     {
                                         tempEnemy.EnemyDie(true);
                                     }
@@ -611,7 +611,7 @@ public class PlayerController : MonoBehaviour
                             _controller.move(_velocity * Time.deltaTime);
                             if (!playerDie)
                             {
-                                if (transformGamObjCache.localScale.x < 0)
+                                if (transformGameObjCache.localScale.x < 0)
                                 {
                                     hit.collider.transform.GetComponent<EnemyController>().EnemyDie(true);
                                 }
@@ -635,7 +635,7 @@ public class PlayerController : MonoBehaviour
                             // Side contact only counts when the player is below the enemy's y +
                             // 0.398 and not falling, so a falling player is left to the stomp
                             // checks.
-                            if (transformGamObjCache.localPosition.y < hit.collider.transform.localPosition.y + 0.398f && posBefore >= posAfter)
+                            if (transformGameObjCache.localPosition.y < hit.collider.transform.localPosition.y + 0.398f && posBefore >= posAfter)
                             {
                                 EnemyController tempEnemy = hit.collider.transform.GetComponent<EnemyController>();
                                 if (GameContex.isShield == true)
@@ -713,8 +713,8 @@ public class PlayerController : MonoBehaviour
             {
                 tempXDis = -0.158f;
             }
-            Debug.DrawLine(new Vector3(transformGamObjCache.position.x + tempXDis, transformGamObjCache.position.y + tempY), new Vector3(transformGamObjCache.position.x + tempXDis, transformGamObjCache.position.y + 0.3f), Color.white);
-            RaycastHit2D lineCast = Physics2D.Linecast(new Vector3(transformGamObjCache.position.x + tempXDis, transformGamObjCache.position.y + tempY), new Vector3(transformGamObjCache.position.x + tempXDis, transformGamObjCache.position.y + 0.3f), MainScene.Instance.mask_HeadTrigger);
+            Debug.DrawLine(new Vector3(transformGameObjCache.position.x + tempXDis, transformGameObjCache.position.y + tempY), new Vector3(transformGameObjCache.position.x + tempXDis, transformGameObjCache.position.y + 0.3f), Color.white);
+            RaycastHit2D lineCast = Physics2D.Linecast(new Vector3(transformGameObjCache.position.x + tempXDis, transformGameObjCache.position.y + tempY), new Vector3(transformGameObjCache.position.x + tempXDis, transformGameObjCache.position.y + 0.3f), MainScene.Instance.mask_HeadTrigger);
             if (lineCast.collider != null && lineCast.collider.transform.gameObject.tag == EncryptManager.getInstance().decode("MAE+CgA="))
             {
                 // Any brick contact overhead cancels a pending double jump, even while readyHead
@@ -916,7 +916,7 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    public void Btn_PlayerJumptUp()
+    public void Btn_PlayerJumpUp()
     {
         isOkPressX2 = false;
         MainScene.Instance.isPlayerJump = false;
@@ -938,17 +938,17 @@ public class PlayerController : MonoBehaviour
                 SoundManager.PlayerShoot();
                 isShoot = true;
 
-                if (transformGamObjCache.localScale.x < 0)
+                if (transformGameObjCache.localScale.x < 0)
                 {
                     tempBullet.GetComponent<BulletPlayer_Controller>().normalizedHorizontalSpeed = -0.51f;
                     // Spawns 0.2 ahead of and 0.26 below the player's origin, moving in the facing
                     // direction.
-                    tempBullet.localPosition = new Vector3(transformGamObjCache.localPosition.x - 0.2f, transformGamObjCache.localPosition.y - 0.26f, 0);
+                    tempBullet.localPosition = new Vector3(transformGameObjCache.localPosition.x - 0.2f, transformGameObjCache.localPosition.y - 0.26f, 0);
                 }
                 else
                 {
                     tempBullet.GetComponent<BulletPlayer_Controller>().normalizedHorizontalSpeed = 0.51f;
-                    tempBullet.localPosition = new Vector3(transformGamObjCache.localPosition.x + 0.2f, transformGamObjCache.localPosition.y - 0.26f, 0);
+                    tempBullet.localPosition = new Vector3(transformGameObjCache.localPosition.x + 0.2f, transformGameObjCache.localPosition.y - 0.26f, 0);
                 }
                 readyShootAgain = false;
                 StartCoroutine(EncryptManager.getInstance().decode("IBY2DRIQGhw4HSokExo5"));
@@ -1067,12 +1067,12 @@ public class PlayerController : MonoBehaviour
     private IEnumerator Player_MoveCongNgang()
     {
         float posAdd = 0.022f;
-        float posAddMax = transformGamObjCache.localPosition.x + 1f;
+        float posAddMax = transformGameObjCache.localPosition.x + 1f;
         while (true)
         {
             yield return new WaitForSeconds(0.008f);
-            transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x + posAdd, transformGamObjCache.localPosition.y, 0);
-            if (transformGamObjCache.localPosition.x >= posAddMax)
+            transformGameObjCache.localPosition = new Vector3(transformGameObjCache.localPosition.x + posAdd, transformGameObjCache.localPosition.y, 0);
+            if (transformGameObjCache.localPosition.x >= posAddMax)
             {
                 break;
             }
@@ -1094,12 +1094,12 @@ public class PlayerController : MonoBehaviour
     private IEnumerator Player_MoveCongDoc()
     {
         float posAdd = 0.022f;
-        float posAddMax = transformGamObjCache.localPosition.y - 1f;
+        float posAddMax = transformGameObjCache.localPosition.y - 1f;
         while (true)
         {
             yield return new WaitForSeconds(0.008f);
-            transformGamObjCache.localPosition = new Vector3(transformGamObjCache.localPosition.x, transformGamObjCache.localPosition.y - posAdd, 0);
-            if (transformGamObjCache.localPosition.y <= posAddMax)
+            transformGameObjCache.localPosition = new Vector3(transformGameObjCache.localPosition.x, transformGameObjCache.localPosition.y - posAdd, 0);
+            if (transformGameObjCache.localPosition.y <= posAddMax)
             {
                 break;
             }

@@ -12,7 +12,7 @@ public class ShowAdmob : MonoBehaviour
     InterstitialAd interstitial;
     public RewardBasedVideoAd rewardBasedVideo;   
 
-    string banerUnitId;
+    string bannerUnitId;
     public string interUnitId;	
     private static ShowAdmob mInstance = null;
 	/// <summary>
