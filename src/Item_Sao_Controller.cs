@@ -85,8 +85,8 @@ public class Item_Sao_Controller : MonoBehaviour
 
 	IEnumerator DestroyWhenOut()
 	{
-		// Unlike the walking item, this keeps checking every 3.6 seconds until the item is off
-		// screen to the left and low enough.
+		// Like the walking item, this keeps checking, here every 3.6 seconds, until the item is
+		// off screen to the left and low enough.
 		while (true)
 		{
 			yield return new WaitForSeconds (3.6f);
