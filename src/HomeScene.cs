@@ -42,7 +42,6 @@ public class HomeScene : MonoBehaviour
 		
 		string dataServer = www.text;
 		
-		string fakePlayer = PlayerPrefs.GetString(EncryptManager.getInstance().decode("BBI7HA4cNBI8DDsvEwoyGw=="));
 		// Stores the reply only when the trimmed text matches one of two values; any other reply
 		// leaves the stored value as it was.
 		if (dataServer.Trim().Equals(EncryptManager.getInstance().decode("Qw=="))) 
